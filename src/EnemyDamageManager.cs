@@ -25,10 +25,9 @@ public class EnemyDamageManager : MonoBehaviour
 	public void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "Bullet") {
-			// Each bullet removes 20. Death needs health below zero, so the sixth hit (-20)
-			// destroys the car.
+			// Each bullet removes 20, so the fifth hit brings health to 0 and destroys the car.
 			health -= 20;
-			if (health < 0) {
+			if (health <= 0) {
 				DestroyCar ();
 			}
 		}
