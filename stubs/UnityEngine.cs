@@ -79,6 +79,7 @@ namespace UnityEngine
 		}
 		public void SetActive (bool value) { active = value; }
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
+		public T[] GetComponents<T> () { return components.OfType<T> ().ToArray (); }
 		public static GameObject Find (string name) { return Engine.objects.FirstOrDefault (g => g.name == name && g.activeInHierarchy); }
 
 		// Calls the method on every script of this object, private ones too, as Unity does.
@@ -177,7 +178,7 @@ namespace UnityEngine
 		public bool isPlaying;
 		bool paused;
 		public void Play () { isPlaying = true; paused = false; }
-		public void Pause () { paused = isPlaying; isPlaying = false; }
+		public void Pause () { paused |= isPlaying; isPlaying = false; }
 		public void UnPause () { isPlaying |= paused; paused = false; }
 	}
 	public class Camera : Behaviour
@@ -303,7 +304,7 @@ namespace UnityEngine
 				script.awake = true;
 				Call (script, "Awake");
 			}
-			foreach (MonoBehaviour script in Live ().Where (s => !s.started && s.enabled)) {
+			foreach (MonoBehaviour script in Live ().Where (s => s.awake && !s.started && s.enabled)) {
 				script.started = true;
 				Call (script, "Start");
 			}
