@@ -27,7 +27,7 @@ public class EnemyDamageManager : MonoBehaviour
 		if (other.gameObject.tag == "Bullet") {
 			// Each bullet removes 20, so the fifth hit brings health to 0 and destroys the car.
 			health -= 20;
-			if (health <= 0) {
+			if (health == 0) {
 				DestroyCar ();
 			}
 		}

@@ -29,7 +29,7 @@ public class PlayerDamage : MonoBehaviour
 			// the car.
 			playerHealth -= 1;
 
-			if (playerHealth < 1) {
+			if (playerHealth == 0) {
 				MovetoDestroy ();
 			}
 		}

@@ -44,6 +44,7 @@ public class GameTests
 	static bool Active (string name) { return GameObject.Find (name) != null; }
 	static bool Locked (int level) { return GameObject.Find ("Level" + level).transform.GetChild (0).gameObject.activeSelf; }
 	static bool Music () { return Get<AudioSource> ("MusicManager").isPlaying; }
+	static int Explosions () { return Engine.objects.Count (g => g.name == "Explosion" && g.activeInHierarchy); }
 
 	[Fact]
 	public void FirstRunSeedsLevelTimesAndLocks ()
@@ -248,8 +249,8 @@ public class GameTests
 		Assert.Equal ("Health: 1%", Get<Text> ("Health").text);
 		Assert.False (Active ("Explosion"));
 
-		Play ("enter Car1 EnemyBullet EnemyBullet", "wait 1.9");
-		Assert.True (Active ("Explosion"));
+		Play ("enter Car1 EnemyBullet EnemyBullet", "enter Car1 EnemyBullet EnemyBullet", "wait 1.9");
+		Assert.Equal (1, Explosions ());
 		Assert.Equal (2, Application.loadedLevel);
 		Play ("wait 0.2");
 		Assert.Equal (4, Application.loadedLevel);
@@ -263,8 +264,8 @@ public class GameTests
 			Play ("enter car_slicer_body Bullet Bullet");
 		Assert.False (Active ("Explosion"));
 
-		Play ("enter car_slicer_body Bullet Bullet");
-		Assert.True (Active ("Explosion"));
+		Play ("enter car_slicer_body Bullet Bullet", "enter car_slicer_body Bullet Bullet");
+		Assert.Equal (1, Explosions ());
 		Assert.True (Get<SWS.splineMove> ("car_slicer").paused);
 		Play ("wait 1.9");
 		Assert.True (Active ("car_slicer"));
