@@ -4,9 +4,6 @@ public class Boundary : MonoBehaviour
 {
     public bool mainGameBoundary;
     public bool freeplayBoundary;
-    public Boundary()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

@@ -4,9 +4,6 @@ using System.Collections;
 public class Checkpoint : MonoBehaviour
 {
 	GameObject checkPointsGroup;
-    public Checkpoint()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

@@ -7,10 +7,6 @@ public class EnemyDamageManager : MonoBehaviour
 	public GameObject explosion;
 	int health=100;
 
-    public EnemyDamageManager()
-    {
-
-    }
 	// Use this for initialization
 	void Start ()
 	{

@@ -5,9 +5,6 @@ public class EnemyGunAI : MonoBehaviour
 	[HideInInspector]
 	public GameObject player;
 	bool activateGun;
-    public EnemyGunAI()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

@@ -3,9 +3,6 @@ using UnityEngine;
 public class ExplodingObjects : MonoBehaviour
 {
 	public GameObject explosion;
-    public ExplodingObjects()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

@@ -13,9 +13,6 @@ public class GameLogic : MonoBehaviour
 	public AudioClip[] levelStartIndicatorClip;
 	public GameObject[] carsPrefabs;
     private float timeSpentInGame;
-    public GameLogic()
-    {
-}
 	public GameObject timerContainer;
 	int levelSelected;
 	float timer;

@@ -4,10 +4,6 @@ using GameSparks.Api.Responses;
 
 public class GlobalGameObject : MonoBehaviour
 {
-    public GlobalGameObject()
-    {
-
-    }
 	private static GlobalGameObject instance = null;
 
 	void Awake()

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Loading : MonoBehaviour
 {
-    public Loading()
-    {
-
-    }
 	// Use this for initialization
 	void Start ()
 	{

@@ -18,9 +18,6 @@ public class MainGameUIManager : MonoBehaviour
 	GameObject playerCar;
     public Text healthText;
 
-    public MainGameUIManager()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

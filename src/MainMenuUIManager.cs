@@ -9,9 +9,6 @@ public class MainMenuUIManager : MonoBehaviour
 	public GameObject selectVehicle;
 	public GameObject selectLevel;
 	public GameObject carsGameObject;
-    public MainMenuUIManager()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{

@@ -8,9 +8,6 @@ public class PlayerDamage : MonoBehaviour
 	[HideInInspector]
 	public int playerHealth=100;
 
-    public PlayerDamage()
-    {
-}
 	private void Start ()
 	{
 		

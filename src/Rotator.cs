@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Rotator : MonoBehaviour
 {
-    public Rotator()
-    {
-}
 	// Use this for initialization
 	void Start ()
 	{
