@@ -30,7 +30,7 @@ public class EnemyDamageManager : MonoBehaviour
 	}
 	public void DestroyCar()
 	{
-		GameObject explo = (GameObject)Instantiate (explosion, gameObject.transform.position, gameObject.transform.rotation);
+		Instantiate (explosion, gameObject.transform.position, gameObject.transform.rotation);
 		// Stops the path movement before the two-second delay so the wreck stays where it
 		// exploded.
 		parent.GetComponent<SWS.splineMove> ().Pause (0);

@@ -21,7 +21,7 @@ public class ExplodingObjects : MonoBehaviour
 		// Only these two named cars set off the explosion. Other collisions are only logged.
 		if (col.gameObject.name=="car_slicer" || col.gameObject.name=="car_junker") {
 			Debug.Log("col");
-			GameObject explo=(GameObject)Instantiate (explosion,transform.position,transform.rotation);
+			Instantiate (explosion,transform.position,transform.rotation);
 			Destroy (gameObject);
 		}
 	}

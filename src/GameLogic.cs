@@ -50,7 +50,7 @@ public class GameLogic : MonoBehaviour
 		GameObject spawnPoint=null;
 		int vehicleSelected = PlayerPrefs.GetInt ("vehicleSelected");
 		// The chosen car is an existing reference that is activated, not instantiated.
-		_playerCar = (GameObject)carsPrefabs [vehicleSelected].gameObject;
+		_playerCar = carsPrefabs [vehicleSelected].gameObject;
 		Debug.Log (_playerCar.name);
 		_playerCar.gameObject.SetActive (true);
 		Camera.main.GetComponent<RCCCarCamera> ().playerCar = _playerCar.transform;

@@ -33,7 +33,7 @@ public class PlayerDamage : MonoBehaviour
 	}
 	public void MovetoDestroy()
 	{
-		GameObject explo = (GameObject)Instantiate (explosion, gameObject.transform.position, gameObject.transform.rotation);
+		Instantiate (explosion, gameObject.transform.position, gameObject.transform.rotation);
 		StartCoroutine (DestroyCar ());
 	}
 	IEnumerator DestroyCar()
